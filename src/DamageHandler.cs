@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class DamageHandler : MonoBehaviour
+{
+
+    public GameObject hurtEffect;
+    public GameObject healEffect;
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Resolves the player's chosen attack against the chosen enemy, using the indices
+    /// HandlePlayerTurn stores on this object.
+    /// </summary>
+    void applyDamageToEnemy()
+    {
+        //Handling Damage Calculation
+        int enemyToAttackIndex = GetComponent<HandlePlayerTurn>().enemyIndex;
+        int chosenAttackIndex = GetComponent<HandlePlayerTurn>().attackIndex;
+        
+        GameObject enemyToAttack = (GameObject)GetComponent<EnemySpawner>().getEnemyFromIndex(enemyToAttackIndex);
+        GameObject chosenAttack = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerStats>().getAttackFromIndex(chosenAttackIndex);
+
+        int damageDealt = chosenAttack.GetComponent<AttackStats>().calculateDamage();
+        string enemyType = enemyToAttack.GetComponent<EnemyStats>().Type;
+        string attackType = chosenAttack.GetComponent<AttackStats>().type;
+
+        // A mismatch between enemy type and attack type doubles damage, and enemy defence is
+        // subtracted afterwards: 150 doubled to 300, minus defence 40, gives 260.
+        if(!enemyType.Equals(attackType))
+        {
+            damageDealt = damageDealt * 2;
+        }
+        // The result is not clamped. Defence above the damage gives a negative value, which
+        // applyDamage adds to health, up to the enemy's maximum.
+        damageDealt = damageDealt - GetComponent<BattleStats>().enemyDefense;
+
+        enemyToAttack.GetComponent<EnemyDamageHandler>().applyDamage(damageDealt);
+
+        Debug.Log("Damaged Enemy " + enemyToAttack + " at Index " + enemyToAttackIndex + " for " + damageDealt + " Damage!");
+        Debug.Log("His HP now count "+enemyToAttack.GetComponent<EnemyStats>().getCurrentHealth());
+
+        // This runs after applyDamage, so a killing blow is counted before the win test.
+        if(GetComponent<BattleStats>().getEnemiesKilled() >= GetComponent<BattleStats>().getEnemiesSpawned())
+        {
+            GetComponent<BattleEndBehaviour>().BattleWon();
+        }
+
+        Instantiate(hurtEffect, enemyToAttack.transform.position, enemyToAttack.transform.rotation);
+    }
+
+    void applyHealToPlayer()
+    {
+        //Handling Damage Calculation
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+
+        GameObject chosenAttack = player.GetComponent<PlayerStats>().defensiveAbility;
+
+        player.GetComponent<PlayerDamageController>().applyHeal(chosenAttack.GetComponent<HealAbilityStats>().calculateDamage());
+
+        // The heal effect uses a fixed yaw, not the player's rotation.
+        Instantiate(healEffect, player.transform.position,Quaternion.Euler(0, -22.83643f, 0));
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class GameOverTextOverlay : MonoBehaviour {
+
+    public Texture gameOverTexture;
+    private int _buttonWidth = 150;
+    private int _buttonHeight = 30;
+    private int _offset = 50;
+
+	void Start () {
+	}
+	
+	void Update () {
+	
+	}
+
+    void OnGUI()
+    {
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), gameOverTexture);
+        // The buttons are centred; the first ends at three quarters of the height, the second sits
+        // 50 px lower.
+        if (GUI.Button(new Rect(Screen.width / 2 - _buttonWidth / 2, (Screen.height * 3 / 4) - _buttonHeight, _buttonWidth, _buttonHeight), "Restart Your Journey"))
+        {
+            // Destroying the component makes the instance test false, so the next DataContainer to
+            // wake starts fresh. The kept GameObject stays.
+            Destroy(DataContainer.Instance);
+            Application.LoadLevel("World");
+        }
+
+        if (GUI.Button(new Rect(Screen.width / 2 - _buttonWidth / 2, (Screen.height * 3 / 4) - _buttonHeight + _offset, _buttonWidth, _buttonHeight), "Exit Game"))
+        {
+            Application.Quit();
+        }
+
+    }
+}

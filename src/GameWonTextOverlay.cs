@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class GameWonTextOverlay : MonoBehaviour {
+
+    public Texture gameWonTexture;
+
+    private int _buttonWidth = 150;
+    private int _buttonHeight = 30;
+    private int _offset = 50;
+
+                        void Start(){
+}
+
+    void Update()
+    {
+    }
+
+    void OnGUI()
+    {
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), gameWonTexture);
+        // The buttons are centred; the first ends at mid-height and the second sits 50 px lower.
+        // At 1080 px the tops are at 510 and 560.
+        if (GUI.Button(new Rect(Screen.width / 2 - _buttonWidth / 2, (Screen.height / 2) - _buttonHeight, _buttonWidth, _buttonHeight), "Restart Your Journey"))
+        {
+            // Destroying the component makes the instance test false, so the next DataContainer to
+            // wake starts fresh. The kept GameObject stays.
+            Destroy(DataContainer.Instance);
+            Application.LoadLevel("World");
+        }
+
+        if (GUI.Button(new Rect(Screen.width / 2 - _buttonWidth / 2, (Screen.height / 2) - _buttonHeight + _offset, _buttonWidth, _buttonHeight), "Exit Game"))
+        {
+            Application.Quit();
+        }
+
+    }
+
+}
