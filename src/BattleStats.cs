@@ -14,7 +14,8 @@ public class BattleStats : MonoBehaviour {
     int enemiesKilled = 0;
 	// Use this for initialization
 	void Start () {
-        
+        flowers = DataContainer.Instance.playerFlowers;
+        lights = DataContainer.Instance.playerLight;
 	} 
 	
 	// Update is called once per frame

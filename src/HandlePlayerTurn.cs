@@ -69,6 +69,8 @@ public class HandlePlayerTurn : MonoBehaviour
 
     void moveCamera()
     {
+        CameraBehaviour cameras = GetComponent<CameraBehaviour>();
+        cameras.activatePlayerCamera(cameras.getActiveCamera());
     }
 
     void manageChooseAttack()

@@ -62,7 +62,10 @@ public class Player : MonoBehaviour {
 						// is added to reach the surface.
 						position.y = Terrain.activeTerrain.SampleHeight (position) + Terrain.activeTerrain.GetPosition ().y;
 						GameObject obj = Instantiate (flowerPrefab, position, Quaternion.Euler (new Vector3 (0, Random.Range (0, 360), 0))) as GameObject;
+						// The count suffix keeps names distinct as keys in flowers.
+						obj.name += DataContainer.Instance.flowers.Count;
 						DataContainer.Instance.flowers.Add (obj.name, obj.transform.position);
+						DataContainer.Instance.playerFlowers++;
 						overlay.color = invisible;
 						postFightFreeze = false;
 					} else if(axAction > 0) {

@@ -34,7 +34,9 @@ public class spawnEnemies : MonoBehaviour {
 
 	void spawnExistingEnemies() {
 		foreach(var item in DataContainer.Instance.enemies){
-			Instantiate (EnemyPrefab, item.Value, Quaternion.Euler (new Vector3 (0, Random.Range(0, 360), 0)));
+			Object enemy = Instantiate (EnemyPrefab, item.Value, Quaternion.Euler (new Vector3 (0, Random.Range(0, 360), 0)));
+			// Named by its key, so spawnPrefab.deleteMe finds the entry.
+			enemy.name = item.Key;
 		}
 	}
 
