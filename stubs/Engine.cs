@@ -190,6 +190,7 @@ namespace UnityEngine
                 o.destroy();
             }
             Input.axes.Clear();
+            Input.last.Clear();
             quit = false;
             levelToLoad = null;
             load(scene);
