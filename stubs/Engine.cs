@@ -86,9 +86,9 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (Component component in components.ToList())
+            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
             {
-                Engine.call(component, methodName, value);
+                Engine.call(script, methodName, value);
             }
         }
 
@@ -315,16 +315,18 @@ namespace UnityEngine
                     }
                     else if (touching.Add(pair))
                     {
-                        foreach (Component c in a.gameObject.components.ToList())
-                        {
-                            guarded(c, "OnTriggerEnter", b);
-                        }
-                        foreach (Component c in b.gameObject.components.ToList())
-                        {
-                            guarded(c, "OnTriggerEnter", a);
-                        }
+                        trigger(a, b);
+                        trigger(b, a);
                     }
                 }
+            }
+        }
+
+        static void trigger(SphereCollider self, SphereCollider other)
+        {
+            foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+            {
+                guarded(script, "OnTriggerEnter", other);
             }
         }
     }
