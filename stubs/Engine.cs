@@ -27,8 +27,14 @@ namespace UnityEngine
             return clone;
         }
 
-        // Done at the end of the frame.
-        public static void Destroy(Object obj) { Engine.toDestroy.Add(obj); }
+        // Done at the end of the frame; null is let be.
+        public static void Destroy(Object obj)
+        {
+            if (obj)
+            {
+                Engine.toDestroy.Add(obj);
+            }
+        }
 
         public static void DontDestroyOnLoad(Object target)
         {
