@@ -39,7 +39,7 @@ public class AttackStats : MonoBehaviour {
         // flowers and 1 light: 100 + 26 + 56 + (0 to 9) = 182 to 191.
         int calculatedDamage = BaseDamage + (attackDamagePerFlower*flowers) + (attackDamagePerLight*lights) + Random.Range(0,(int)(BaseDamage * RandomizedDamage));
         // A critical hit doubles the whole total, flower and light bonuses included.
-        if(Random.Range(0,100)<= criticalHitChance*100)
+        if(Random.Range(0,100)< criticalHitChance*100)
         {
             calculatedDamage = calculatedDamage*2;
         }

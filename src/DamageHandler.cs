@@ -37,9 +37,12 @@ public class DamageHandler : MonoBehaviour
         {
             damageDealt = damageDealt * 2;
         }
-        // The result is not clamped. Defence above the damage gives a negative value, which
-        // applyDamage adds to health, up to the enemy's maximum.
+        // Defence above the damage leaves no damage, never a heal.
         damageDealt = damageDealt - GetComponent<BattleStats>().enemyDefense;
+        if(damageDealt < 0)
+        {
+            damageDealt = 0;
+        }
 
         enemyToAttack.GetComponent<EnemyDamageHandler>().applyDamage(damageDealt);
 

@@ -81,9 +81,9 @@ public class EnemyStats : MonoBehaviour
         // The randomizedDamage share is always added in full: 100 base at 0.1 adds 10.
         int calculatedDamage = baseDamage + (attackDamagePerFlower * _numberOfFlowers) + (attackDamagePerLight * _numberOfLights) + (int)(baseDamage * randomizedDamage);
 
-        // Range(0,100) yields 0 to 99; at 0.05 the test passes for 0 to 5, which is six values in
+        // Range(0,100) yields 0 to 99; at 0.05 the test passes for 0 to 4, which is five values in
         // a hundred.
-        if (UnityEngine.Random.Range(0, 100) <= criticalHitChance * 100)
+        if (UnityEngine.Random.Range(0, 100) < criticalHitChance * 100)
         {
             calculatedDamage = calculatedDamage * 2;
         }

@@ -42,7 +42,7 @@ public class HealAbilityStats : MonoBehaviour
         // The variance is added in full: 3000 at 0.1 gives 3300 with nothing collected. A critical
         // doubles this to 6600 before PlayerStats caps it.
         int calculatedDamage = BaseHeal + (attackDamagePerFlower * flowers) + (attackDamagePerLight * lights) + (int)(BaseHeal * RandomizedHeal);
-        if (Random.Range(0, 100) <= criticalHitChance * 100)
+        if (Random.Range(0, 100) < criticalHitChance * 100)
         {
             calculatedDamage = calculatedDamage * 2;
         }

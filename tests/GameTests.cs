@@ -324,7 +324,7 @@ public class GameTests
     }
 
     [Fact]
-    public void DamageDoublesOnOtherTypesLessDefenceAndHealsOnlyToTheMaximum()
+    public void DamageDoublesOnOtherTypesLessDefenceAndNeverHeals()
     {
         battle(0, 0, 0);
         AttackStats special = get<AttackStats>("SpecialAttack");
@@ -345,7 +345,7 @@ public class GameTests
         controller.GetComponent<BattleStats>().enemyDefense = 300;
         turn.enemyIndex = 0;
         controller.SendMessage("applyDamageToEnemy");
-        Assert.Equal(500, enemyStats(0).getCurrentHealth());
+        Assert.Equal(440, enemyStats(0).getCurrentHealth());
     }
 
     [Fact]
