@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraMovement : MonoBehaviour
 {
-    private Vector3 _targetLookat;
+    private Vector3 _targetLookAt;
 
     void Start()
     {
@@ -12,14 +12,14 @@ public class CameraMovement : MonoBehaviour
     {
 
         // Re-aiming around the sideways step makes the camera circle the target.
-        this.transform.LookAt(_targetLookat);
+        this.transform.LookAt(_targetLookAt);
         this.transform.Translate(Vector3.right*Time.deltaTime);
-        this.transform.LookAt(_targetLookat);
+        this.transform.LookAt(_targetLookAt);
 
     }
 
     public void setTargetLookAt(Vector3 target)
     {
-        _targetLookat = target;
+        _targetLookAt = target;
     }
 }

@@ -60,12 +60,12 @@ public class DamageHandler : MonoBehaviour
 
     void applyHealToPlayer()
     {
-        //Handling Damage Calculation
+        //Handling Heal Calculation
         GameObject player = GameObject.FindGameObjectWithTag("Player");
 
-        GameObject chosenAttack = player.GetComponent<PlayerStats>().defensiveAbility;
+        GameObject healAbility = player.GetComponent<PlayerStats>().defensiveAbility;
 
-        player.GetComponent<PlayerDamageController>().applyHeal(chosenAttack.GetComponent<HealAbilityStats>().calculateDamage());
+        player.GetComponent<PlayerDamageController>().applyHeal(healAbility.GetComponent<HealAbilityStats>().calculateHeal());
 
         // The heal effect uses a fixed yaw, not the player's rotation.
         Instantiate(healEffect, player.transform.position,Quaternion.Euler(0, -22.83643f, 0));

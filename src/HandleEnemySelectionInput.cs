@@ -91,9 +91,9 @@ public class HandleEnemySelectionInput : MonoBehaviour
         }
 
         // Move the Selection Marker to the position of the selected enemy
-        GameObject giz = GameObject.Find("SelectionMarker");
+        GameObject selectionMarker = GameObject.Find("SelectionMarker");
         GameObject enemyToSelect = (GameObject)GetComponent<EnemySpawner>().getEnemyFromIndex(_index);
-        giz.transform.position = enemyToSelect.transform.position;
+        selectionMarker.transform.position = enemyToSelect.transform.position;
 
         return _index;
     }

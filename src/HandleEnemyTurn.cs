@@ -21,11 +21,11 @@ public class HandleEnemyTurn : MonoBehaviour {
 
             GameObject enemy = (GameObject)GetComponent<EnemySpawner>().getEnemyFromIndex(i);
 
-            Animator enemyanimator = (Animator)enemy.GetComponent<Animator>();
+            Animator enemyAnimator = (Animator)enemy.GetComponent<Animator>();
 
 
             // doAttack is cleared for every enemy, dead ones included, before any enemy acts.
-            enemyanimator.SetBool("doAttack", false);
+            enemyAnimator.SetBool("doAttack", false);
 
             
             if (enemy.GetComponent<EnemyStats>().isAlive())
@@ -46,19 +46,19 @@ public class HandleEnemyTurn : MonoBehaviour {
                     if (enemyName == "tank")
                     {
                         Debug.Log("play tank_spell");
-                        enemyanimator.Play("tank_spell");
+                        enemyAnimator.Play("tank_spell");
                         
                     }
                     else if (enemyName == "fighter")
                     {
                         Debug.Log("play fighter_roaring");
-                        enemyanimator.Play("fighter_roaring");
+                        enemyAnimator.Play("fighter_roaring");
                         
                     }
                     else if (enemyName == "mage")
                     {
                         Debug.Log("play mage_attack");
-                        enemyanimator.Play("mage_attack");
+                        enemyAnimator.Play("mage_attack");
                         
                     }
                     

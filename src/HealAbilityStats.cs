@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Heal amount of the defensive ability. applyHealToPlayer reads it through calculateDamage.
+/// Heal amount of the defensive ability. applyHealToPlayer reads it through calculateHeal.
 /// </summary>
 public class HealAbilityStats : MonoBehaviour
 {
@@ -32,7 +32,7 @@ public class HealAbilityStats : MonoBehaviour
 
     }
 
-    public int calculateDamage()
+    public int calculateHeal()
     {
         GameObject controller = GameObject.FindGameObjectWithTag("GameController");
 
@@ -41,12 +41,12 @@ public class HealAbilityStats : MonoBehaviour
 
         // The variance is added in full: 3000 at 0.1 gives 3300 with nothing collected. A critical
         // doubles this to 6600 before PlayerStats caps it.
-        int calculatedDamage = BaseHeal + (attackDamagePerFlower * flowers) + (attackDamagePerLight * lights) + (int)(BaseHeal * RandomizedHeal);
+        int calculatedHeal = BaseHeal + (attackDamagePerFlower * flowers) + (attackDamagePerLight * lights) + (int)(BaseHeal * RandomizedHeal);
         if (Random.Range(0, 100) < criticalHitChance * 100)
         {
-            calculatedDamage = calculatedDamage * 2;
+            calculatedHeal = calculatedHeal * 2;
         }
 
-        return calculatedDamage;
+        return calculatedHeal;
     }
 }

@@ -22,7 +22,7 @@ public class Player : MonoBehaviour {
 
 	public SpriteRenderer lightEffect;
 	private bool lightEffectDecrease = false;
-	private Vector3 leTransformTarget;
+	private Vector3 lightEffectTarget;
 
 	/// <summary>
 	/// Coming back from battle restores the saved position and freezes movement with the overlay
@@ -74,9 +74,9 @@ public class Player : MonoBehaviour {
 						animator.Play ("standing_1H_cast_spell_01 0");
 						lightAnimPlaying = true;
 						lightEffect.color = invisible;
-						leTransformTarget = lightEffect.transform.position + new Vector3(0f, 1.5f, 0f);
+						lightEffectTarget = lightEffect.transform.position + new Vector3(0f, 1.5f, 0f);
 						Debug.Log(transform.position);
-						Debug.Log(leTransformTarget);
+						Debug.Log(lightEffectTarget);
 					}
 				}
 			}
@@ -91,7 +91,7 @@ public class Player : MonoBehaviour {
 			}
 			else {
 				lightEffect.color = Color.Lerp (lightEffect.color, invisible, (Time.fixedDeltaTime * 2f));
-				lightEffect.transform.position = Vector3.Lerp(lightEffect.transform.position, leTransformTarget, Time.fixedDeltaTime);
+				lightEffect.transform.position = Vector3.Lerp(lightEffect.transform.position, lightEffectTarget, Time.fixedDeltaTime);
 			}
 		}
 		else {
@@ -123,9 +123,9 @@ public class Player : MonoBehaviour {
 			// A footstep plays every 0.3 s of movement. The timer keeps its remainder while the
 			// player stands still.
 			if (moving && footstepDelta <= 0) {
-				AudioSource auSource = gameObject.GetComponent<AudioSource>();
-				auSource.volume = 0.1f;
-				auSource.Play();
+				AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+				audioSource.volume = 0.1f;
+				audioSource.Play();
 				footstepDelta = 0.3f;
 			} else if (moving) {
 				footstepDelta -= Time.deltaTime;
