@@ -83,7 +83,7 @@ public class EnemyStats : MonoBehaviour
 
         // Range(0,100) yields 0 to 99; at 0.05 the test passes for 0 to 4, which is five values in
         // a hundred.
-        if (UnityEngine.Random.Range(0, 100) < criticalHitChance * 100)
+        if (Random.Range(0, 100) < criticalHitChance * 100)
         {
             calculatedDamage = calculatedDamage * 2;
         }

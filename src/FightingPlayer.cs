@@ -19,8 +19,6 @@ public class FightingPlayer : MonoBehaviour
     void Start()
     {
         animator = GetComponentInChildren<Animator>();
-
-		animator = GetComponentInChildren<Animator> ();
     }
 
     void OnGUI()
@@ -30,7 +28,7 @@ public class FightingPlayer : MonoBehaviour
 
 	void Update () 
 	{
-		if (true == controller.GetComponent<HandlePlayerTurn> ().chooseAttack) 
+		if (controller.GetComponent<HandlePlayerTurn> ().chooseAttack) 
 		{
             // Holding Submit sets doAttack and passes FightInterface's highlighted index;
             // releasing Submit clears doAttack.

@@ -21,7 +21,7 @@ public class HandleEnemyTurn : MonoBehaviour {
 
             GameObject enemy = (GameObject)GetComponent<EnemySpawner>().getEnemyFromIndex(i);
 
-            Animator enemyAnimator = (Animator)enemy.GetComponent<Animator>();
+            Animator enemyAnimator = enemy.GetComponent<Animator>();
 
 
             // doAttack is cleared for every enemy, dead ones included, before any enemy acts.

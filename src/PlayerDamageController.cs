@@ -26,7 +26,7 @@ public class PlayerDamageController : MonoBehaviour
         {
             die();
         }
-        GetComponent<PlayerStats>().setCurrentHealth(health);
+        stats.setCurrentHealth(health);
     }
 
     public void die()
@@ -45,6 +45,6 @@ public class PlayerDamageController : MonoBehaviour
 
         health += healAmount;
 
-        GetComponent<PlayerStats>().setCurrentHealth(health);
+        stats.setCurrentHealth(health);
     }
 }

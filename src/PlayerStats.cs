@@ -77,7 +77,7 @@ public class PlayerStats : MonoBehaviour
     /// </summary>
     public float getHealthPercentage()
     {
-        return (((float)_currentHealth / (float)_maxHealth) *100.00f);
+        return (((float)_currentHealth / _maxHealth) *100.00f);
     }
 
 }

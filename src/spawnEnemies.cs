@@ -7,14 +7,13 @@ public class spawnEnemies : MonoBehaviour {
 	int[] usedIdx;
 
 	void Start () {
-		int currentAmount = amountEnemies;
 		// After a battle, saved flowers and enemies are recreated instead of rolling new spawns.
 		if (!DataContainer.Instance.initialRoamingState) {
 			spawnFlowers ();
 			spawnExistingEnemies ();
 		} else {
 			// usedIdx records the child chosen for each enemy so no spawn point is used twice.
-			usedIdx = new int[currentAmount];
+			usedIdx = new int[amountEnemies];
 			for (int i = 0; i < amountEnemies; i++) {
 				spawnEnemy (i);
 			}
