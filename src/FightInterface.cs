@@ -62,9 +62,9 @@ public class FightInterface : MonoBehaviour {
         {
             switched = false;
         }
-            // Only the focus image for attackIndex is opaque; the others keep white with zero
-            // alpha.
-            switch (attackIndex)
+        // Only the focus image for attackIndex is opaque; the others keep white with zero
+        // alpha.
+        switch (attackIndex)
         {
             case 0:
                 attack1focus.color = visible;

@@ -15,8 +15,9 @@ public class GameStartTextOverlay : MonoBehaviour {
 	
 	}
 
-                            void Start(){
-}
+	void Start () {
+	}
+
     void OnGUI()
     {
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), gameWonTexture);

@@ -8,8 +8,9 @@ public class GameWonTextOverlay : MonoBehaviour {
     private int _buttonHeight = 30;
     private int _offset = 50;
 
-                        void Start(){
-}
+    void Start()
+    {
+    }
 
     void Update()
     {
